@@ -68,6 +68,7 @@ namespace DBConverter
         NetworkAdapters = 0x0000051E,              // 1310
         IdentificationDevices = 0x0000051F,        // 1311
         VirtualDisks = 0x00000520,                 // 1312
+        SCSIStorage = 0x00000521,                  // 1313
         PCMCIAMultiFunction = 0x00000578,          // 1400     MultiFunction card 
         PCMCIAMemory = 0x00000579,                 // 1401     Memory (SRAM or Flash) card 
         PCMCIASerialPort = 0x0000057A,             // 1402     Serial Port card 

@@ -47,7 +47,7 @@ namespace DBConverter
             get
             {
                 return Type == DeviceType.ClassRecord ||
-                       Type == DeviceType.Root;
+                       Type == DeviceType.GroupRecord;
             }
         }
 
@@ -76,7 +76,7 @@ namespace DBConverter
                         switch(Class)
                         {
                             case DeviceClass.RemovableStorage : return true;
-                            case DeviceClass.HDD              : return true;
+                            case DeviceClass.PhysicalDisks    : return true;
                             case DeviceClass.SCSIStorage      : return true;
                         }
                         break;
