@@ -47,7 +47,7 @@ namespace DBConverter
 
             // Eight 4-byte header fields, five 256-character strings read as one byte each by
             // BinaryReader's default UTF-8 for ASCII data, 16 bytes of physical values, then four
-            // 4-byte fields: 32+1280+32 = 1344 bytes.
+            // 4-byte fields: 32+1280+36 = 1348 bytes.
             const int recordSize = 4*8 + 256 * 5 + 4 + 16 + 4 + 4 + 4 + 4;
 
             if(recordSize > rawData.Length)
@@ -58,9 +58,8 @@ namespace DBConverter
                 using(var reader = new BinaryReader(memoryStream))
                 {
                     result.Record = RawDeserializeSharp(reader);
-                    // SD only gets its length here; its bytes stay zero because the reader never
-                    // reads past the fixed record.
-                    result.SD = new byte[rawData.Length - recordSize];
+                    // Everything after the fixed record is the security descriptor.
+                    result.SD = rawData.Skip(recordSize).ToArray();
                 }
             }
             return result;

@@ -42,9 +42,8 @@ namespace DBConverter.Tools.Extensions
         public static UInt32 ReadUInt32Little(this BinaryReader reader)
         {
             var values = reader.ReadBytes(4);
-            // The two 16-bit halves are swapped but each half keeps its byte order, e.g. bytes 01
-            // 02 03 04 are read as 0x02010403 on a little-endian machine.
-            return BitConverter.ToUInt32(new byte[] { values[2], values[3], values[0], values[1] }, 0);
+            Array.Reverse(values);
+            return BitConverter.ToUInt32(values, 0);
         }        
         public static UInt16 ReadUInt16Little(this BinaryReader reader)
         {
