@@ -62,10 +62,9 @@ namespace DBConverter.Tools
                                 }
                                 if (device.Description.Length > 0) result = result + device.Description + " ";
                                 if (device.SerialNumber.Length > 0) result = result + device.SerialNumber + " ";
-                                // The system-disk marker comes after the trailing space, so the
-                                // text reads "... serial , System" until FilterString collapses
-                                // the double space.
-                                if (device.DeviceModes.IsSystemDisk) result = result + ", " + ResourceLoader.GetResource("IDS_SYSTEM", locale, ResourceLoader.ResourceType.Native);
+                                // The system-disk marker comes after the trailing space and ends
+                                // with one, so the text reads "... serial , System 20 GB".
+                                if (device.DeviceModes.IsSystemDisk) result = result + ", " + ResourceLoader.GetResource("IDS_SYSTEM", locale, ResourceLoader.ResourceType.Native) + " ";
                                 result = FilterString(result);
                                 // Reserved0 holds the high 32 bits and Reserved1 the low 32 bits
                                 // of the size in bytes; e.g. Reserved0 = 1, Reserved1 = 0 gives
@@ -141,7 +140,7 @@ namespace DBConverter.Tools
                         // is replaced by vendor and product ids below.
                         if (device.SerialNumber.Length > 0) result = result + device.SerialNumber + " "; else haveSerial = true;
                         if (device.DevicePresentCount > 1) result = device.DevicePresentCount.ToString() + "x " + result;
-                        if (device.DeviceModes.IsSystemDisk) result = result + ", " + ResourceLoader.GetResource("IDS_SYSTEM", locale, ResourceLoader.ResourceType.Native);
+                        if (device.DeviceModes.IsSystemDisk) result = result + ", " + ResourceLoader.GetResource("IDS_SYSTEM", locale, ResourceLoader.ResourceType.Native) + " ";
                         result = FilterString(result);
                         // This is appended after FilterString, so underscores and repeated spaces
                         // in the description stay as they are here.
