@@ -11,4 +11,3 @@ using SNS_CommonNames_i18n;
 // SNS_AssemblyVersion: MAJOR.MINOR.BUILD_MAJOR.BUILD_MINOR; an attribute takes only a constant
 // string, which C# cannot build from the integer constants.
 [assembly: AssemblyVersion("8.5.4998.0")]
-[assembly: AssemblyFileVersion("8.5.4998.0")]
