@@ -101,7 +101,9 @@ namespace DBConverter
             if(value == null)
                 return;
 
+            IsConfigurationControl = value.IsConfigurationControl;
             IsCanBeFixed = value.IsCanBeFixed;
+            IsAccessControlOnOff = value.IsAccessControlOnOff;
             IsCanBePluggable = value.IsCanBePluggable;
             IsAccessControlUse = value.IsAccessControlUse;
             IsAccessControlExt = value.IsAccessControlExt;

@@ -309,6 +309,7 @@ namespace DBConverter
                     IsLocalPolicy == value.IsLocalPolicy &&
                     PolicyDefined == value.PolicyDefined &&
                     GroupSourceId == value.GroupSourceId &&
+                    SafeEqualsDeviceModes(value._deviceModes) &&
                     SafeEqualsPhysicalValue(value._devicePhysicalValue) &&
                     SafeEqualsDeviceInheritance(value._deviceInheritance) &&
                     SafeEqualsDeviceControl(value._deviceControl) &&
@@ -328,6 +329,14 @@ namespace DBConverter
                 return false;
 
             return SD != null && sd.SequenceEqual(SD);
+        }
+
+        private bool SafeEqualsDeviceModes(DeviceModes deviceModes)
+        {
+            if(ReferenceEquals(_deviceModes, deviceModes))
+                return true;
+            
+            return _deviceModes != null && _deviceModes.Equals(deviceModes);
         }
 
         private bool SafeEqualsDeviceMandat(DeviceMandat deviceMandat)

@@ -14,6 +14,10 @@ namespace DBConverter.Tests
             Assert.Equal(0x601u, modes.BinaryFlags);
             Assert.Equal(modes, modes.Clone());
             Assert.NotEqual(modes, new DeviceModes(0x201));
+
+            modes.IsConfigurationControl = modes.IsAccessControlOnOff = true;
+            var copy = (DeviceModes)modes.Clone();
+            Assert.True(copy.IsConfigurationControl && copy.IsAccessControlOnOff);
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace DBConverter.Tests
         [InlineData(DeviceBus.Group0_local, DeviceClass.Optical, "HL-DT-ST", "HL-DT-ST DVDRAM", "", 3, false, 0UL, "3x HL-DT-ST DVDRAM")]
         [InlineData(DeviceBus.Group0_local, DeviceClass.Memory, "", "DDR4", "", 1, false, 8589934592UL, "DDR4 8192 MB")]
         [InlineData(DeviceBus.Group1_usb, DeviceClass.USBStorage, "Kingston", "Kingston DataTraveler", "60A44C", 2, false, 0UL, "2x Kingston DataTraveler 60A44C")]
-        [InlineData(DeviceBus.Group1_usb, DeviceClass.USBStorage, "Kingston", "DataTraveler_3.0", "", 1, true, 0UL, "Kingston DataTraveler 3.0 , System DataTraveler_3.0 Vendor ID 2385 Product ID 5734")]
+        [InlineData(DeviceBus.Group1_usb, DeviceClass.USBStorage, "Kingston", "DataTraveler_3.0", "", 1, true, 0UL, "Kingston DataTraveler 3.0 , System Vendor ID 2385 Product ID 5734")]
         [InlineData(DeviceBus.Group5_Net, DeviceClass.NetEthernet, "Intel", "Intel Ethernet", "00:1B:21", 1, false, 0UL, "Intel Ethernet 00:1B:21")]
         public void NamesADeviceRecordByItsBusAndClass(DeviceBus bus, DeviceClass deviceClass, string manufacturer, string description, string serial, byte present, bool system, ulong size, string expected)
         {

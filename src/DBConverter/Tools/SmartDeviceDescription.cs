@@ -142,9 +142,9 @@ namespace DBConverter.Tools
                         if (device.DevicePresentCount > 1) result = device.DevicePresentCount.ToString() + "x " + result;
                         if (device.DeviceModes.IsSystemDisk) result = result + ", " + ResourceLoader.GetResource("IDS_SYSTEM", locale, ResourceLoader.ResourceType.Native) + " ";
                         result = FilterString(result);
-                        // This is appended after FilterString, so underscores and repeated spaces
-                        // in the description stay as they are here.
-                        if (haveSerial) result = result + device.Description + " " + ResourceLoader.GetResource("IDS_VID", locale, ResourceLoader.ResourceType.Native) + " " + device.Vendor.ToString() + " " + ResourceLoader.GetResource("IDS_PID", locale, ResourceLoader.ResourceType.Native) + " " + device.Product.ToString();
+                        // The description is already in the text above, so only the vendor and
+                        // product ids follow it here.
+                        if (haveSerial) result = result + ResourceLoader.GetResource("IDS_VID", locale, ResourceLoader.ResourceType.Native) + " " + device.Vendor.ToString() + " " + ResourceLoader.GetResource("IDS_PID", locale, ResourceLoader.ResourceType.Native) + " " + device.Product.ToString();
                         break;
                     case DeviceBus.Group5_Net:
                         result = "";
