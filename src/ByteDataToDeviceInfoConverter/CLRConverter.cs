@@ -74,14 +74,14 @@ namespace ByteDataToDeviceInfoConverter
         {
             // Splitting on all three line-ending styles lets each message line be indented the
             // same way.
-            var bugDescription = Regex.Split(eventMessage, "\r\n|\r|\n");
+            var messageLines = Regex.Split(eventMessage, "\r\n|\r|\n");
             var result = new StringBuilder();
             // The tab marker, colons and spaces are removed so the label can be used as a section
             // header.
             result.AppendLine(ResourceLoader.GetResource("CH_LogsDetailDeviceDescription", locale).Replace("\\tab", "").Replace(":", "").Replace(" ", ""));
             result.AppendLine("");
 
-            foreach (var line in bugDescription)
+            foreach (var line in messageLines)
             {
                 result.AppendLine("    " + line);
             }
@@ -164,8 +164,7 @@ namespace ByteDataToDeviceInfoConverter
 
         private static string HwPrintingDetailInfoToStringSharp(byte[] rawData, ResourceLoader.Localization locale, int eventID)
         {
-            var deviceData = DBConverter.PrinterDevice.GetFormattedString(rawData, eventID);
-            return deviceData;
+            return DBConverter.PrinterDevice.GetFormattedString(rawData, eventID);
         }
     }
 }
