@@ -19,7 +19,7 @@ namespace DBConverter.Tools
             string result = String.Empty;
             if (device.Type == DeviceType.DeviceRecord)
             {
-                bool haveSerial = false;
+                bool missingSerial = false;
                 // A bus value outside the listed groups, including Undefined, throws
                 // ArgumentOutOfRangeException rather than returning text.
                 switch (device.Bus)
@@ -127,7 +127,7 @@ namespace DBConverter.Tools
                     case DeviceBus.Group4_SD:
                         result = "";
 
-                        haveSerial = false;
+                        missingSerial = false;
                         if (device.Manufacturer.Length > 0)
                         {
                             if (!device.Description.Contains(device.Manufacturer))
@@ -136,15 +136,14 @@ namespace DBConverter.Tools
                             }
                         }
                         if (device.Description.Length > 0) result = result + device.Description + " ";
-                        // haveSerial is set when the serial number is empty, so the missing serial
-                        // is replaced by vendor and product ids below.
-                        if (device.SerialNumber.Length > 0) result = result + device.SerialNumber + " "; else haveSerial = true;
+                        // A missing serial number is replaced by vendor and product ids below.
+                        if (device.SerialNumber.Length > 0) result = result + device.SerialNumber + " "; else missingSerial = true;
                         if (device.DevicePresentCount > 1) result = device.DevicePresentCount.ToString() + "x " + result;
                         if (device.DeviceModes.IsSystemDisk) result = result + ", " + ResourceLoader.GetResource("IDS_SYSTEM", locale, ResourceLoader.ResourceType.Native) + " ";
                         result = FilterString(result);
                         // The description is already in the text above, so only the vendor and
                         // product ids follow it here.
-                        if (haveSerial) result = result + ResourceLoader.GetResource("IDS_VID", locale, ResourceLoader.ResourceType.Native) + " " + device.Vendor.ToString() + " " + ResourceLoader.GetResource("IDS_PID", locale, ResourceLoader.ResourceType.Native) + " " + device.Product.ToString();
+                        if (missingSerial) result = result + ResourceLoader.GetResource("IDS_VID", locale, ResourceLoader.ResourceType.Native) + " " + device.Vendor.ToString() + " " + ResourceLoader.GetResource("IDS_PID", locale, ResourceLoader.ResourceType.Native) + " " + device.Product.ToString();
                         break;
                     case DeviceBus.Group5_Net:
                         result = "";
@@ -173,12 +172,10 @@ namespace DBConverter.Tools
         /// Replaces underscores with spaces and then collapses each run of two or more spaces into
         /// one, e.g. "A__B" becomes "A B".
         /// </summary>
-        private static string FilterString(string filter)
+        private static string FilterString(string text)
         {
-            string StringToRid = filter.Replace('_', ' ');
-            RegexOptions regexOpt = RegexOptions.None;
-            Regex regex = new Regex("[ ]{2,}", regexOpt);
-            return regex.Replace(StringToRid, " ");
+            Regex regex = new Regex("[ ]{2,}");
+            return regex.Replace(text.Replace('_', ' '), " ");
         }
     }
 }
