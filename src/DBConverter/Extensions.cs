@@ -223,13 +223,13 @@ namespace DBConverter
                 case DeviceClass.LogicalDisks:
                     // The cast adds no range check: an enumerator of 24 or more runs past 'Z' into
                     // whatever characters follow it.
-                    res = string.Format("Partition {0}", (char)(67 + devEnumerator));
+                    res = string.Format("Partition {0}", (char)('C' + devEnumerator));
                     break;
                 case DeviceClass.Optical:
-                    res = string.Format("CD-ROM {0}", (char)(67 + devEnumerator));
+                    res = string.Format("CD-ROM {0}", (char)('C' + devEnumerator));
                     break;
                 case DeviceClass.RemovableStorage:
-                    res = string.Format("FLOPPY {0}", (char)(65 + devEnumerator));
+                    res = string.Format("FLOPPY {0}", (char)('A' + devEnumerator));
                     break;
             }
             return res;
@@ -255,10 +255,10 @@ namespace DBConverter
                     break;
                 case DeviceClass.Optical:
                 case DeviceClass.LogicalDisks:
-                    retval = string.Format(DeviceClassToDisplayNameTemplate(cl, localization), (char)(67 + devEnumerator));
+                    retval = string.Format(DeviceClassToDisplayNameTemplate(cl, localization), (char)('C' + devEnumerator));
                     break;
                 case DeviceClass.RemovableStorage:
-                    retval = string.Format(DeviceClassToDisplayNameTemplate(cl, localization), (char)(65 + devEnumerator));
+                    retval = string.Format(DeviceClassToDisplayNameTemplate(cl, localization), (char)('A' + devEnumerator));
                     break;
             }
             return retval;
