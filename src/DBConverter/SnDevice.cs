@@ -242,7 +242,7 @@ namespace DBConverter
 
             IsLocalPolicy = value.IsLocalPolicy;
             PolicyDefined = value.PolicyDefined;
-            DisplayName =  value. DisplayName;
+            DisplayName = value.DisplayName;
             SourceName = value.SourceName;
             GroupSourceId = value.GroupSourceId;
 
