@@ -33,8 +33,7 @@ namespace DBConverter
             var record = Marshal.PtrToStructure(buffer, typeof(DEVICE_RECORD_V2_LITE));
             Marshal.FreeHGlobal(buffer);
 
-            result.SD = new byte[rawData.Length - size];
-            rawData.Skip(size).ToArray().CopyTo(result.SD,0);
+            result.SD = rawData.Skip(size).ToArray();
             result.Record = (DEVICE_RECORD_V2_LITE)record;
 
             return result;
